@@ -52,7 +52,7 @@ public static class Program
         screen.Add("images: " + string.Join(" ", live.Where(o => o.GetComponent<Image>() != null).Select(o => o.name)));
         screen.Add("texts: " + string.Join(" ", live.Select(o => o.GetComponent<TextMeshProUGUI>()).Where(t => t != null).Select(t => $"{t.name}=\"{t.text}\"")));
         screen.Add("cells: " + string.Join(" ", live.Select(o => o.GetComponent<Tilemap>()).Where(t => t != null).SelectMany(t => t.paintedCells.Keys).Select(c => $"({c.x},{c.y})")));
-        return string.Join(" | ", screen.Where(s => !s.EndsWith(": ", StringComparison.Ordinal)));
+        return string.Join(" | ", screen.Where(s => s.Length > 0 && !s.EndsWith(": ", StringComparison.Ordinal)));
     }
 
     static string F(float value) => value.ToString("0.00", CultureInfo.InvariantCulture);

@@ -26,4 +26,14 @@ public static class Play
     public static string Keys(string line) => Program.Play(line);
     public static GameObject Find(string name) => Engine.Live.FirstOrDefault(o => o.name == name);
     public static PlayerController Player => EasyToUnity.GetPlayer();
+
+    /// <summary>GunHina takes the player's place at (x, -2), as the seed does it.</summary>
+    public static PlayerController BecomeGunHina(float x)
+    {
+        var old = Player.gameObject;
+        Object.Instantiate(Resources.Load<GameObject>(Scenes.GunHina), new Vector3(x, -2), Quaternion.identity);
+        Object.Destroy(old);
+        Keys("x2");
+        return Player;
+    }
 }

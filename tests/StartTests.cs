@@ -16,4 +16,16 @@ public class StartTests
         Assert.Equal(new Vector3(1, -2), Play.Player.transform.position);
         Assert.Equal(3, DataBaseManager.playerHP);
     }
+
+    [Fact]
+    public void StartWithASaveFileReadsItAndDoesNotWriteIt()
+    {
+        Play.Start();
+        var save = Path.Combine(Application.dataPath, "playerData.json");
+        var saved = File.ReadAllText(save).Replace("\"StartPos\":{\"x\":1,", "\"StartPos\":{\"x\":3,");
+        File.WriteAllText(save, saved);
+        Play.Start("Map0", Application.dataPath);
+        Assert.Equal(new Vector3(3, -2), Play.Player.transform.position);
+        Assert.Equal(saved, File.ReadAllText(save));
+    }
 }
