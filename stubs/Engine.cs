@@ -199,11 +199,10 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
-        public static float time => (float)scaled;
         public static float realtimeSinceStartup => (float)real;
     }
 
-    public enum KeyCode { None, LeftArrow, RightArrow, UpArrow, DownArrow, LeftShift, Z, X, Mouse0 }
+    public enum KeyCode { LeftArrow, RightArrow, UpArrow, DownArrow, LeftShift, Z, X, Mouse0 }
 
     public static class Input
     {

@@ -48,7 +48,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const float gravity = -9.81f;
+        const float gravity = -9.81f;
 
         public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance, int layerMask)
             => BoxCastAll(origin, size, angle, direction, distance, layerMask).FirstOrDefault();

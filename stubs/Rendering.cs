@@ -41,7 +41,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => parameters[name] = value;
         /// <summary>True for a bool set true, and for a trigger that was set.</summary>
         public bool GetBool(string name) => parameters.TryGetValue(name, out var value) && value is true;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out var value) && value is float f ? f : 0;
     }
 
     public static class Gizmos
@@ -70,7 +69,6 @@ namespace UnityEngine.Tilemaps
         readonly Dictionary<Vector3Int, Tile> tiles = new Dictionary<Vector3Int, Tile>();
         public IReadOnlyDictionary<Vector3Int, Tile> paintedCells => tiles;
         public void SetTile(Vector3Int position, Tile tile) => tiles[position] = tile;
-        public Tile GetTile(Vector3Int position) => tiles.GetValueOrDefault(position);
         public Vector3Int WorldToCell(Vector3 worldPosition)
         {
             var local = worldPosition - transform.position;

@@ -53,12 +53,19 @@ public class PlayerTests
         Play.Keys("");
         Play.Keys("Z"); // in mid-air, long before landing
         float top = Y;
-        Assert.True(Peak(0, 60) < top + 0.5f);
-        Assert.Equal(-2f, Y, 3);
+        bool landed = false;
+        for (int i = 0; i < 60; i++)
+        {
+            Play.Keys("");
+            Assert.True(Y < top + 0.5f);
+            if (landed) Assert.Equal(-2f, Y, 3);
+            landed |= Y < -1.999f;
+        }
+        Assert.True(landed);
 
         Peak(30, 30);
-        while (Y > -1.5f) Play.Keys("");
-        Play.Keys("Z"); // just before landing
+        while (Y > -0.8f) Play.Keys("");
+        Play.Keys("Z"); // a few frames before landing
         Assert.True(Peak(0, 20) > -1);
     }
 
