@@ -73,6 +73,16 @@ public class EnemyTests
     }
 
     [Fact]
+    public void EnemyInTheDeadZoneIsRemovedAtOnce()
+    {
+        Play.Start();
+        var enemy = Play.Find("Arnyang2").GetComponent<Enemy>();
+        enemy.transform.position = new Vector3(31.5f, -4);
+        PlayUntil(() => enemy == null, 60);
+        Assert.True(enemy.transform.position.y > -6); // as it touched the zone, not later
+    }
+
+    [Fact]
     public void HeaShamRisesOneHitBoxAndComesBack()
     {
         Play.Start();
