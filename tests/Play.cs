@@ -21,6 +21,7 @@ public static class Play
         Time.timeScale = 1;
         Scenes.Register();
         Engine.LoadScene(scene);
+        Keys(""); // no key left held from an earlier test
     }
 
     public static string Keys(string line) => Program.Play(line);
