@@ -130,8 +130,7 @@ namespace UnityEngine
         internal static void ActiveChanged(GameObject target)
         {
             if (target.activeInHierarchy) Awake(target);
-            routines.RemoveAll(r => !Alive(r.owner));
-            invokes.RemoveAll(i => !Alive(i.owner));
+            StopDeadRoutines();
         }
 
         static void Awake(GameObject target)
@@ -154,12 +153,18 @@ namespace UnityEngine
                 objects.Remove(o);
             }
             target.transform.parent = null;
-            routines.RemoveAll(r => !Alive(r.owner));
-            invokes.RemoveAll(i => !Alive(i.owner));
+            StopDeadRoutines();
         }
 
         static List<GameObject> Tree(GameObject root)
             => root.transform.children.SelectMany(c => Tree(c.gameObject)).Prepend(root).ToList();
+
+        /// <summary>A routine or an Invoke stops when its object is deactivated or destroyed.</summary>
+        static void StopDeadRoutines()
+        {
+            routines.RemoveAll(r => !Alive(r.owner));
+            invokes.RemoveAll(i => !Alive(i.owner));
+        }
 
         static bool Alive(MonoBehaviour behaviour) => behaviour != null && behaviour.gameObject.activeInHierarchy;
 
