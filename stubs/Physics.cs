@@ -65,13 +65,15 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
+            // No script runs during the step, so the solid colliders without a body stay as they are.
+            var walls = Colliders().Where(c => !c.isTrigger && c.GetComponentInParent<Rigidbody2D>() == null).ToList();
             foreach (var body in Engine.Live.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
                 body.velocity.y += gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
                 var own = body.GetComponent<BoxCollider2D>();
                 if (own == null || !own.enabled || own.isTrigger) continue;
-                foreach (var wall in Colliders().Where(c => !c.isTrigger && c.GetComponentInParent<Rigidbody2D>() == null))
+                foreach (var wall in walls)
                 {
                     Vector2 a = own.Center, aHalf = own.Extents, b = wall.Center, bHalf = wall.Extents;
                     if (!Overlaps(a, aHalf, b, bHalf)) continue;
