@@ -72,8 +72,8 @@ public static class DataBaseManager
 
     public static string GetgameDataPath()
     {
-        // Stored under Application.dataPath, next to the game data.
-        return System.IO.Path.Combine(Application.dataPath, "playerData.json");
+        // Stored under Application.persistentDataPath, the player's writable data folder.
+        return System.IO.Path.Combine(Application.persistentDataPath, "playerData.json");
     }
 
     /// <summary>

@@ -698,7 +698,7 @@ public class PlayerController : MonoBehaviour
     {
         // Compares the player's collider bottom with a point on the enemy hitbox at headpersent of
         // its height (0 bottom, 1 top); 0.5 is the centre.
-        return (up.transform.position.y + ((playerCollider.offset.y + playerCollider.edgeRadius) * transform.localScale.y - playerCollider.size.y * 0.5f * transform.localScale.y) >= under.gameObject.transform.position.y + (under.HitBox.offset.y * under.gameObject.transform.localScale.y + under.HitBox.size.y * (under.headpersent - 0.5f) * under.gameObject.transform.localScale.y));
+        return (up.transform.position.y + ((playerCollider.offset.y - playerCollider.edgeRadius) * transform.localScale.y - playerCollider.size.y * 0.5f * transform.localScale.y) >= under.gameObject.transform.position.y + (under.HitBox.offset.y * under.gameObject.transform.localScale.y + under.HitBox.size.y * (under.headpersent - 0.5f) * under.gameObject.transform.localScale.y));
 
     }
     #endregion

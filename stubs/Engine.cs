@@ -229,7 +229,7 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>The folder of the save file: the current folder unless the host sets another.</summary>
-        public static string dataPath { get; set; } = Directory.GetCurrentDirectory();
+        public static string persistentDataPath { get; set; } = Directory.GetCurrentDirectory();
     }
 
     public static class Debug

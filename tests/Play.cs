@@ -12,7 +12,7 @@ public static class Play
     /// <summary>A new game in a new process: the game's statics as at start, no save file unless given.</summary>
     public static void Start(string scene = "Map0", string saveFolder = null)
     {
-        Application.dataPath = saveFolder ?? Directory.CreateTempSubdirectory().FullName;
+        Application.persistentDataPath = saveFolder ?? Directory.CreateTempSubdirectory().FullName;
         DataBaseManager.IsFirst = true;
         DataBaseManager.IsUseTile = false;
         DataBaseManager.PreparationMapId = -1;
