@@ -14,7 +14,7 @@ public class PlatFromScript : BoxObject
         PlayerController playerCon = EasyToUnity.GetPlayer();
         BoxCollider2D col = GetComponent<BoxCollider2D>();
         float height = EasyToUnity.GetBoxColHeight(transform, col);
-        Vector2 pos = (Vector2)EasyToUnity.GetBoxColPos(transform, col);
+        Vector2 pos = EasyToUnity.GetBoxColPos(transform, col);
         // Solid only while the player's feet are at or above the platform top, so the player can
         // jump through from below.
         if (playerCon.BoxPos.y - playerCon.height / 2 >= pos.y + height / 2)

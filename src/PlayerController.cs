@@ -741,9 +741,9 @@ public class PlayerController : MonoBehaviour
     IEnumerator DoInvincibility()
     {
         isInvincibility = true;
-        GetComponent<SpriteRenderer>().color = new Color(0.8f, 0.8f, 0.8f, 1f); ;
+        GetComponent<SpriteRenderer>().color = new Color(0.8f, 0.8f, 0.8f, 1f);
         yield return new WaitForSeconds(1f);
-        GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f); ;
+        GetComponent<SpriteRenderer>().color = Color.white;
         isInvincibility = false;
     }
     void CheckDeadZoneHit()
@@ -809,7 +809,7 @@ public class PlayerController : MonoBehaviour
     void SetGhost()
     {
         isGhost = true;
-        playerRigidbody.velocity = new Vector2(0, 0);
+        playerRigidbody.velocity = Vector2.zero;
         playerRigidbody.gravityScale = 0;
         // Trigger collider plus zero gravity lets the player pass through the door geometry while
         // the scripted velocity carries it.
