@@ -276,9 +276,8 @@ public class Enemy : MonoBehaviour
     /// </summary>
     public RaycastHit2D GetDeadZoneRayCastHit(Vector2 BoxPos, float width, float height)
     {
-        Vector2 BoxCastBoxPos = BoxPos;
         Vector2 BoxCastBoxSize = new Vector2(width, height);
-        return Physics2D.BoxCast(BoxCastBoxPos, BoxCastBoxSize, 0, Vector2.zero, 0, LayerMask.GetMask("DeadZone"));
+        return Physics2D.BoxCast(BoxPos, BoxCastBoxSize, 0, Vector2.zero, 0, LayerMask.GetMask("DeadZone"));
     }
     void DeadZoneCommand()
     {

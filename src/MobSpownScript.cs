@@ -43,8 +43,7 @@ public class MobSpownScript : MonoBehaviour
     {
         Gizmos.color = Color.yellow;
         Vector2 BoxCastBoxPos = new Vector2(transform.position.x, transform.position.y);
-        Vector2 BoxCastBoxSize = BoxSize;
-        Gizmos.DrawWireCube(BoxCastBoxPos, BoxCastBoxSize);
+        Gizmos.DrawWireCube(BoxCastBoxPos, BoxSize);
     }
 
 

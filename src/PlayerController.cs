@@ -672,9 +672,8 @@ public class PlayerController : MonoBehaviour
     }
     RaycastHit2D GetEnemyRayCast(Vector2 BoxPos, float width, float height)
     {
-        var BoxColPos = BoxPos;
         var BoxColSize = new Vector2(width, height);
-        return Physics2D.BoxCast(BoxColPos, BoxColSize, 0, Vector2.down, 0, LayerMask.GetMask("Enemy"));
+        return Physics2D.BoxCast(BoxPos, BoxColSize, 0, Vector2.down, 0, LayerMask.GetMask("Enemy"));
     }
     Enemy GetEnemyScript(RaycastHit2D enemyhit)
     {
@@ -722,9 +721,8 @@ public class PlayerController : MonoBehaviour
     }
     RaycastHit2D GetTriggerBlockRayCast()
     {
-        var BoxColPos = BoxPos;
         var BoxColSize = new Vector2(width, height);
-        return Physics2D.BoxCast(BoxColPos, BoxColSize, 0, Vector2.down, 0, LayerMask.GetMask("TriggerBlock"));
+        return Physics2D.BoxCast(BoxPos, BoxColSize, 0, Vector2.down, 0, LayerMask.GetMask("TriggerBlock"));
     }
     public virtual void EnemyHitCommand(RaycastHit2D enemyhit)
     {
@@ -760,9 +758,8 @@ public class PlayerController : MonoBehaviour
     }
     RaycastHit2D GetDeadZoneRayCast(Vector2 BoxPos, float width, float height)
     {
-        var BoxColPos = BoxPos;
         var BoxColSize = new Vector2(width, height);
-        return Physics2D.BoxCast(BoxColPos, BoxColSize, 0, Vector2.down, 0, LayerMask.GetMask("DeadZone"));
+        return Physics2D.BoxCast(BoxPos, BoxColSize, 0, Vector2.down, 0, LayerMask.GetMask("DeadZone"));
     }
     public virtual void DeadZoneCommand()
     {
