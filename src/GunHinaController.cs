@@ -10,8 +10,8 @@ public class GunHinaController : PlayerController
         Debug.Log("shoot");
         // Spawns at RealGunPosition, which is refreshed each FixedUpdate, so the shot uses the gun
         // point mirrored by the last physics step's facing.
-        var New=Instantiate(Bullet, new Vector3(RealGunPosition.x,RealGunPosition.y, GunPosition.position.z), Quaternion.identity);
-        New.GetComponent<BulletScript>().isFront = isFront;
+        var newBullet=Instantiate(Bullet, new Vector3(RealGunPosition.x,RealGunPosition.y, GunPosition.position.z), Quaternion.identity);
+        newBullet.GetComponent<BulletScript>().isFront = isFront;
     }
 
     public override void ExtraFixedUpdateDo()
