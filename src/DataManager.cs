@@ -73,7 +73,7 @@ public static class DataBaseManager
     public static string GetgameDataPath()
     {
         // Stored under Application.persistentDataPath, the player's writable data folder.
-        return System.IO.Path.Combine(Application.persistentDataPath, "playerData.json");
+        return Path.Combine(Application.persistentDataPath, "playerData.json");
     }
 
     /// <summary>
@@ -136,7 +136,7 @@ public static class DataBaseManager
         string savePath = GetgameDataPath();
         if (File.Exists(savePath))
         {
-            gameData = UnityEngine.JsonUtility.FromJson<GameData>(File.ReadAllText(savePath));
+            gameData = JsonUtility.FromJson<GameData>(File.ReadAllText(savePath));
         }
     }
 
